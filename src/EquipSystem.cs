@@ -67,7 +67,7 @@ public class EquipSystem : MonoBehaviour
             armaMischia.enabled = true; 
         }
 
-        if(armaEquipaggiata > 4 && armaEquipaggiata < 7)
+        if(armaEquipaggiata >= 4 && armaEquipaggiata < 7)
         {
             armaMischia.enabled = false;
             armaFuoco.enabled = true;
@@ -86,6 +86,9 @@ public class EquipSystem : MonoBehaviour
   
         switch(tipoarmaEquipaggiata)
         {
+            case 0:
+               istanzaArma = Instantiate(Resources.Load("Weapons/BareHands/" + stringaID))as GameObject;
+            break;
             case 1:
                istanzaArma = Instantiate(Resources.Load("Weapons/OneHandMelee/" + stringaID))as GameObject;
             break;
