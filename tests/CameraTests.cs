@@ -3,8 +3,7 @@ using Xunit;
 
 public class CameraTests : Scena
 {
-    LockOn lockOn;
-    Transform mirino;
+    Transform mirino, primo, secondo;
 
     [Fact]
     public void IlMouseGiraLaCameraAttornoAlGiocatoreELaMiraLaAvvicina()
@@ -33,18 +32,18 @@ public class CameraTests : Scena
         area.transform.localScale = new Vector3(20, 2, 20);
         Con<BoxCollider>(area, "isTrigger", true);
         mirino = Oggetto("MirinoLockOn").transform;
-        lockOn = Con<LockOn>(area, "giocatore", giocatore.transform, "cameraPoint", Oggetto("Punto", new Vector3(0, 1, -3)).transform,
-                             "graphicTarget", mirino, "tempoLerping", 0.1f);
+        Con<LockOn>(area, "giocatore", giocatore.transform, "cameraPoint", Oggetto("Punto", new Vector3(0, 1, -3)).transform,
+                 "graphicTarget", mirino, "tempoLerping", 0.1f);
+        primo = Nemico(new Vector3(3, 0, 5), 1, Vector3.one).transform;
+        secondo = Nemico(new Vector3(-3, 0, 5), 1, Vector3.one).transform;
+        Frames();
+        Premi(KeyCode.Tab);
     }
 
     [Fact]
     public void TabAgganciaIlNemicoSuccessivoConUnaRotazioneMorbidaEBackslashRilascia()
     {
         AreaLockOn();
-        Transform primo = Nemico(new Vector3(3, 0, 5), 1, Vector3.one).transform;
-        Transform secondo = Nemico(new Vector3(-3, 0, 5), 1, Vector3.one).transform;
-        Frames();
-        Premi(KeyCode.Tab);
         Assert.False(orbita.enabled);
         Assert.True(controllo.LockOnMode);
         Assert.Equal(new Vector3(0, 1, -3).ToString(), camera.transform.position.ToString());
@@ -73,10 +72,6 @@ public class CameraTests : Scena
     public void SeLaListaSiAccorciaSiTornaAlloUltimoESeSiSvuotaSiRilascia()
     {
         AreaLockOn();
-        Transform primo = Nemico(new Vector3(3, 0, 5), 1, Vector3.one).transform;
-        Transform secondo = Nemico(new Vector3(-3, 0, 5), 1, Vector3.one).transform;
-        Frames();
-        Premi(KeyCode.Tab);
         Frames(6);
         Premi(KeyCode.Tab);
         Frames(6);

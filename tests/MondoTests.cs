@@ -152,8 +152,8 @@ public class MondoTests : Scena
         ciclo.TimeBegin = CicloDayNight.TimeStart.Day;
         Frames();
         Assert.Equal(15, ciclo._TempoGiornaliero, 1);
-        Frames(460, 0.1f);
-        Assert.Equal(1, ciclo._TempoGiornaliero, 1);
+        Frames(47, 1);
+        Assert.Equal(2.02, ciclo._TempoGiornaliero, 3);
     }
 
     [Fact]
