@@ -173,4 +173,36 @@ public class GiocatoreTests : Scena
         Input.SetButton("parata", true);
         Assert.Contains("Parando", Log(() => Frames()));
     }
+
+    [Fact]
+    public void LUnitaGiraColMouseLimitaIlBeccheggioCorreSaltaSoloDaTerraERicade()
+    {
+        Oggetto("Main Camera", tag: "MainCamera").AddComponent<Camera>();
+        GameObject unita = Oggetto("Unita");
+        unita.AddComponent<CharacterController>();
+        unita.AddComponent<UnitPlayer>();
+        Input.SetAxis("Mouse X", 10);
+        Input.SetAxis("Mouse Y", 100);
+        Frames(1, 0.1f);
+        Assert.Equal(90, unita.transform.eulerAngles.y, 3);
+        Assert.Equal(new Vector3(315, 90, 0).ToString(), Camera.main.transform.eulerAngles.ToString());
+        Input.SetAxis("Mouse X", 0);
+        Input.SetAxis("Mouse Y", -10);
+        Input.SetAxis("Vertical", 1);
+        Frames(1, 0.1f);
+        Assert.Equal(325, Camera.main.transform.eulerAngles.x, 3);
+        Assert.Equal(new Vector3(0.3f, 0, 0).ToString(), unita.transform.position.ToString());
+        Input.SetAxis("Mouse Y", 0);
+        Input.SetKey(KeyCode.LeftShift, true);
+        Frames(1, 0.1f);
+        Assert.Equal(new Vector3(0.9f, 0, 0).ToString(), unita.transform.position.ToString());
+
+        Input.SetAxis("Vertical", 0);
+        Input.SetKey(KeyCode.Space, true);
+        Frames(2, 0.1f);
+        Assert.Equal(0.4f, unita.transform.position.y, 3);
+        Input.SetKey(KeyCode.Space, false);
+        Frames(3, 0.1f);
+        Assert.Equal(0, unita.transform.position.y);
+    }
 }
