@@ -7,6 +7,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    // Il valore impostato sotto name, o quello di default se non lo è mai stato.
+    static class Parametri
+    {
+        internal static T Leggi<T>(this Dictionary<string, object> parametri, string name)
+        {
+            object valore;
+            return parametri.TryGetValue(name, out valore) ? (T)valore : default(T);
+        }
+    }
+
     public class RuntimeAnimatorController : Object
     {
     }
@@ -39,18 +49,12 @@ namespace UnityEngine
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
-        T Leggi<T>(string name)
-        {
-            object valore;
-            return parametri.TryGetValue(name, out valore) ? (T)valore : default(T);
-        }
-
         public void SetBool(string name, bool value) { parametri[name] = value; }
-        public bool GetBool(string name) { return Leggi<bool>(name); }
+        public bool GetBool(string name) { return parametri.Leggi<bool>(name); }
         public void SetInteger(string name, int value) { parametri[name] = value; }
-        public int GetInteger(string name) { return Leggi<int>(name); }
+        public int GetInteger(string name) { return parametri.Leggi<int>(name); }
         public void SetFloat(string name, float value) { parametri[name] = value; }
-        public float GetFloat(string name) { return Leggi<float>(name); }
+        public float GetFloat(string name) { return parametri.Leggi<float>(name); }
         public void SetTrigger(string name) { parametri[name] = true; }
 
         public void SetFloat(string name, float value, float dampTime, float deltaTime)
@@ -110,17 +114,8 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { proprietà[name] = value; }
         public void SetColor(string name, Color value) { proprietà[name] = value; }
 
-        public float GetFloat(string name)
-        {
-            object valore;
-            return proprietà.TryGetValue(name, out valore) ? (float)valore : 0;
-        }
-
-        public Color GetColor(string name)
-        {
-            object valore;
-            return proprietà.TryGetValue(name, out valore) ? (Color)valore : new Color(0, 0, 0, 0);
-        }
+        public float GetFloat(string name) { return proprietà.Leggi<float>(name); }
+        public Color GetColor(string name) { return proprietà.Leggi<Color>(name); }
     }
 
     public static class RenderSettings

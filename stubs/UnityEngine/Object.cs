@@ -101,11 +101,7 @@ namespace UnityEngine
         {
             GameObject copia = new GameObject(modello.name) { tag = modello.tag };
             copia.SetActive(modello.activeSelf);
-            copia.transform.padre = padre;
-            if (padre != null)
-            {
-                padre.figli.Add(copia.transform);
-            }
+            copia.transform.parent = padre;
             copia.transform.localPosition = modello.transform.localPosition;
             copia.transform.localRotation = modello.transform.localRotation;
             copia.transform.localScale = modello.transform.localScale;
