@@ -3,13 +3,6 @@ using Xunit;
 
 public class MondoTests : Scena
 {
-    static GameObject GiocatoreSemplice(Vector3 posizione)
-    {
-        GameObject giocatore = Oggetto("Player", posizione, "Player");
-        giocatore.AddComponent<BoxCollider>();
-        return giocatore;
-    }
-
     [Fact]
     public void LInventarioRaccoglieFinoAVentiOggettiEFMostraIlPrimo()
     {

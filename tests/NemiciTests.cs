@@ -46,9 +46,8 @@ public class NemiciTests : Scena
 
     GameObject Bersaglio(Vector3 posizione)
     {
-        GameObject giocatore = Oggetto("Player", posizione, "Player");
+        GameObject giocatore = GiocatoreSemplice(posizione);
         giocatore.transform.localScale = new Vector3(1, 4, 1);
-        giocatore.AddComponent<BoxCollider>();
         return giocatore;
     }
 
@@ -130,8 +129,7 @@ public class NemiciTests : Scena
         GameObject pedestre = Oggetto("Pedestre");
         Con<BoxCollider>(pedestre, "isTrigger", true);
         Nemico nemico = pedestre.AddComponent<Nemico>();
-        GameObject giocatore = Oggetto("Player", new Vector3(5, 0, 0), "Player");
-        giocatore.AddComponent<BoxCollider>();
+        GameObject giocatore = GiocatoreSemplice(new Vector3(5, 0, 0));
         GameObject sasso = Oggetto("Sasso", new Vector3(-5, 0, 0));
         sasso.AddComponent<BoxCollider>();
         Frames();

@@ -106,6 +106,14 @@ public abstract class Scena
         Host.SetField(controllo, "scriptArmiMischia", mischia);
     }
 
+    // Un giocatore che è solo un collider, per i trigger.
+    protected static GameObject GiocatoreSemplice(Vector3 posizione)
+    {
+        GameObject giocatore = Oggetto("Player", posizione, "Player");
+        giocatore.AddComponent<BoxCollider>();
+        return giocatore;
+    }
+
     // Un prefab d'arma in Resources, come quelli che EquipSystem carica.
     protected static GameObject Arma(string percorso, byte tipoFuoco = 0, byte colpi = 1)
     {
