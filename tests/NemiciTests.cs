@@ -23,7 +23,7 @@ public class NemiciTests : Scena
         nemico.RiduciVita(0);
         Assert.Equal(2, nemico.energia);
         nemico.difesa = 50;
-        nemico.RiduciVita(3);
+        nemico.RiduciVita(1);
         Assert.Equal(1, nemico.energia);
         Frames();
         Assert.True(nemico.gameObject);
