@@ -146,6 +146,7 @@ public class CicloDayNight : MonoBehaviour {
         if (_TempoGiornaliero > Alba && _TempoGiornaliero < _mezzogiorno)
         {
             tempolerp += Time.deltaTime * aum;
+            tempolerp2 = 0f;
             if (Suns[0].GetComponent<Light>().intensity <= 0.5f)
             {
                 Suns[0].GetComponent<Light>().intensity += aum * Time.deltaTime;
@@ -161,6 +162,7 @@ public class CicloDayNight : MonoBehaviour {
 		if (_TempoGiornaliero > _pomeriggio &&_TempoGiornaliero < Tramonto)
 		{
 			tempolerp2 += Time.deltaTime*aum2;
+			tempolerp = 0f;
             if (Suns[0].GetComponent<Light>().intensity > 0f)
 			{
                 Suns[0].GetComponent<Light>().intensity -= aum2 * Time.deltaTime;

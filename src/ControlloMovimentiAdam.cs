@@ -24,7 +24,7 @@ public class ControlloMovimentiAdam : MonoBehaviour
 
         // Layer 1 exists only when the layer count is 2 or more, so the weight is set only in that
         // case.
-        if(animator.layerCount >= 2)
+        if(animator && animator.layerCount >= 2)
         {
                 animator.SetLayerWeight(1, 1);
         }

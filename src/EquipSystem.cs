@@ -63,14 +63,14 @@ public class EquipSystem : MonoBehaviour
 
         if(armaEquipaggiata >= 0 && armaEquipaggiata < 4)
         {
-            armaFuoco.enabled = false;
-            armaMischia.enabled = true; 
+            if(armaFuoco) armaFuoco.enabled = false;
+            if(armaMischia) armaMischia.enabled = true; 
         }
 
         if(armaEquipaggiata >= 4 && armaEquipaggiata < 7)
         {
-            armaMischia.enabled = false;
-            armaFuoco.enabled = true;
+            if(armaMischia) armaMischia.enabled = false;
+            if(armaFuoco) armaFuoco.enabled = true;
         }
 	}
 	
@@ -114,7 +114,7 @@ public class EquipSystem : MonoBehaviour
         
         if (tipoarmaEquipaggiata >= 0 && tipoarmaEquipaggiata < 4)
         {
-            armaFuoco.enabled = false;
+            if(armaFuoco) armaFuoco.enabled = false;
             armaMischia.enabled = true;
             armiMischiaProp = istanzaArma.GetComponent<ArmiMischiaProp>(); 
 
@@ -134,7 +134,7 @@ public class EquipSystem : MonoBehaviour
         else
         {
             armaFuoco.enabled = true; 
-            armaMischia.enabled = false;
+            if(armaMischia) armaMischia.enabled = false;
             armiProp = istanzaArma.GetComponent<ArmiFuocoProprietà>();
 
             if(armiProp.tipoArmaFuoco == 0) 

@@ -41,8 +41,8 @@ public class LineOfSight : MonoBehaviour
             if (angle <= 50)
             {
                 RayCasting();
+                CheckRaycastHit();
             }
-            CheckRaycastHit();
 
         }
 

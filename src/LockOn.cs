@@ -120,7 +120,7 @@ public class LockOn : MonoBehaviour
             {
                 i++;
             }
-            if (i == listaNemiciArea.Count)
+            if (i >= listaNemiciArea.Count)
             {
                 i = 0;
             }
@@ -134,11 +134,11 @@ public class LockOn : MonoBehaviour
 
 
 
-        // If the list shrank while the last enemy was targeted, i now equals Count; stepping back
-        // one keeps the index valid and turns toward the new last enemy.
-        if (i == listaNemiciArea.Count && i > 0)
+        // If the list shrank past the targeted enemy, i is now Count or more; moving it to the last
+        // index keeps it valid and turns toward the new last enemy.
+        if (i >= listaNemiciArea.Count && listaNemiciArea.Count > 0)
         {
-            i--;
+            i = listaNemiciArea.Count - 1;
             posizioneIniziale = Camera.main.transform.rotation;
             InizioLerping();
         }
@@ -210,6 +210,7 @@ public class LockOn : MonoBehaviour
     {
         i = -1;
         cooldownLockDown = true;
+        boolLerp = false;
         Quaternion camRotMem = Camera.main.transform.rotation;
         scriptOrbitaCamera.enabled = true;
         // Copies the current camera rotation into the orbit script's rotation fields as it is

@@ -71,7 +71,7 @@ public class LogicControl2 : MonoBehaviour
         animator = GetComponent<Animator>();
         if (!animator) { Debug.Log("Errore, manca l'Animator al Player!"); }
 
-        if (animator.layerCount >= 2)
+        if (animator && animator.layerCount >= 2)
         {
             animator.SetLayerWeight(1, 1);
         }
@@ -86,7 +86,7 @@ public class LogicControl2 : MonoBehaviour
     {
         if (Health <= 0) { Debug.Log("morto"); }
 
-        if (Health > -0.1 && allowed)
+        if (Health > 0 && allowed)
         {
             InputWASD();
 
@@ -174,6 +174,7 @@ public class LogicControl2 : MonoBehaviour
     void InizializzazioniGrounded()
     {
         tempoCaduta = 0.0f;
+        velocitàVerticale = -gravity * Time.deltaTime;
         grounded = true;
         animator.SetBool("jumping", false);
         animator.SetBool("falling", false);

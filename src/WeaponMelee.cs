@@ -84,7 +84,7 @@ public class WeaponMelee : MonoBehaviour
         }
         if (!canAttack)
         {
-            attualeDelay -= 0.01f;
+            attualeDelay -= Time.deltaTime;
             if (attualeDelay < 0)
             {
                 canAttack = true;
@@ -99,6 +99,7 @@ public class WeaponMelee : MonoBehaviour
         animator.SetInteger("countCombo", comboCount);
         animator.SetBool("Allowed", false);
         prossimoAttacco = false;
+        animator.SetBool("prossimoAttacco", false);
     }
     public void FinestraProssimoAttacco()
     {
@@ -112,6 +113,7 @@ public class WeaponMelee : MonoBehaviour
         animator.SetBool("comboIniziata", false);
         comboCount = 0;
         prossimoAttacco = false;
+        animator.SetBool("prossimoAttacco", false);
         canAttack = false;
     }
     

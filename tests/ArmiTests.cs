@@ -55,9 +55,16 @@ public class ArmiTests : Scena
     {
         Giocatore();
         Host.SetField(equip, "armaEquipaggiata", 4);
-        Frames();
+        GameObject altraMano = Oggetto("AltraMano", padre: giocatore.transform);
+        EquipSystem soloMischia = Con<EquipSystem>(altraMano, "armaEquipaggiata", 4, "manoAdam", altraMano);
+        WeaponMelee senzaFuoco = altraMano.AddComponent<WeaponMelee>();
+        Assert.Contains("Attenzione!", Log(() => Frames()));
         Assert.True(fuoco.enabled);
-        Assert.False(mischia.enabled);
+        Assert.False(mischia.enabled || senzaFuoco.enabled);
+
+        Arma("Weapons/OneHandMelee/0");
+        soloMischia.RicezioneArmaEquipaggiata(1, 0);
+        Assert.True(senzaFuoco.enabled);
     }
 
     [Fact]

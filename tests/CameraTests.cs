@@ -72,10 +72,14 @@ public class CameraTests : Scena
     public void SeLaListaSiAccorciaSiTornaAlloUltimoESeSiSvuotaSiRilascia()
     {
         AreaLockOn();
+        Transform terzo = Nemico(new Vector3(0, 0, 5), 1, Vector3.one).transform;
         Frames(6);
         Premi(KeyCode.Tab);
         Frames(6);
-        secondo.position = new Vector3(0, 0, 50);
+        Premi(KeyCode.Tab);
+        Frames(6);
+        Assert.Equal(terzo.position.ToString(), mirino.position.ToString());
+        secondo.position = terzo.position = new Vector3(0, 0, 50);
         Frames();
         Assert.Equal(primo.position.ToString(), mirino.position.ToString());
 

@@ -21,7 +21,9 @@ public class GiocatoreTests : Scena
         Assert.True(camera.GetComponent<EffettiCamera>().dofSprintAttivo);
 
         controllo.Health = 0;
+        float morto = giocatore.transform.position.x;
         Assert.Contains("morto", Log(() => Frames()));
+        Assert.Equal(morto, giocatore.transform.position.x);
     }
 
     [Fact]
@@ -41,6 +43,9 @@ public class GiocatoreTests : Scena
         Assert.True(animator.GetBool("sneaking"));
         Premi("sneak");
         Assert.False(animator.GetBool("sneaking"));
+        giocatore.transform.position = Vector3.up;
+        Frames(2);
+        Assert.Equal(0.976, giocatore.transform.position.y, 3);
     }
 
     [Fact]
@@ -139,7 +144,10 @@ public class GiocatoreTests : Scena
         Animator animatore = adam.AddComponent<Animator>();
         animatore.layerCount = 2;
         adam.AddComponent<ControlloMovimentiAdam>();
-        Assert.Contains("manca il Character controller", Log(() => Frames()));
+        Oggetto("Eva").AddComponent<ControlloMovimentiAdam>();
+        string log = Log(() => Frames());
+        Assert.Contains("manca il Character controller", log);
+        Assert.Contains("manca l'Animator", log);
         Assert.Equal(1, animatore.GetLayerWeight(1));
     }
 

@@ -135,7 +135,11 @@ public class MondoTests : Scena
         Frames(220, 0.1f);
         Assert.Equal(CicloDayNight.TimeOfDay.Tramonto, ciclo._tod);
         Assert.True(sole.intensity < luceDiGiorno / 2);
-        Assert.True(RenderSettings.ambientLight.r < 0.1f && flare.brightness < 0.6f);
+        Assert.True(RenderSettings.ambientLight.r < 0.1f);
+        Assert.Equal(0.75, flare.brightness, 2);
+
+        Frames(330, 0.1f);
+        Assert.InRange(RenderSettings.ambientLight.r, 0.2f, 0.5f);
     }
 
     [Fact]
