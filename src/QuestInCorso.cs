@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class QuestInCorso : MonoBehaviour
 {
-    private QuestParlaATizio type1;
-    private QuestUccidiN type2;
-    private QuestArrivoDestinazione type3;
+    private QuestParlaATizio questParlaATizio;
+    private QuestUccidiN questUccidiN;
+    private QuestArrivoDestinazione questArrivoDestinazione;
 
     [SerializeField]
     private short questInProgress;
@@ -38,28 +38,28 @@ public class QuestInCorso : MonoBehaviour
     public short IdUccidere { get { return idUccidere; } set { idUccidere = value; } }
 
 
-    public void ImpostaQuestInCorso(short a, GameObject  confronto) /* aggiunta la quest in corso */
+    public void ImpostaQuestInCorso(short indice, GameObject  confronto) /* aggiunta la quest in corso */
     {
-        questInProgress = a;
+        questInProgress = indice;
         contenitoreQuestInfo = confronto;
         
        if(confronto.GetComponent<QuestUccidiN>() != null)
 
         {
-            type2 = confronto.GetComponent<QuestUccidiN>();
-            descrizioneQuest = type2.Descrizione;
-            ricompensaExp = type2.RicompensaExp;
-            ricompensaSoldi = type2.RicompensaSoldi;
-            quantità = type2.QuantitàDaUccidere;
-            idUccidere = type2.IdBersagli;
+            questUccidiN = confronto.GetComponent<QuestUccidiN>();
+            descrizioneQuest = questUccidiN.Descrizione;
+            ricompensaExp = questUccidiN.RicompensaExp;
+            ricompensaSoldi = questUccidiN.RicompensaSoldi;
+            quantità = questUccidiN.QuantitàDaUccidere;
+            idUccidere = questUccidiN.IdBersagli;
         }
 
        if(confronto.GetComponent<QuestParlaATizio>() != null)
         {
-            type1 = confronto.GetComponent<QuestParlaATizio>();
-            descrizioneQuest = type1.Descrizione;
-            ricompensaExp = type1.RicompensaExp;
-            ricompensaSoldi = type1.RicompensaSoldi;
+            questParlaATizio = confronto.GetComponent<QuestParlaATizio>();
+            descrizioneQuest = questParlaATizio.Descrizione;
+            ricompensaExp = questParlaATizio.RicompensaExp;
+            ricompensaSoldi = questParlaATizio.RicompensaSoldi;
             quantità = 0;
             idUccidere = 0;
         }
@@ -68,11 +68,11 @@ public class QuestInCorso : MonoBehaviour
         {
 
             areaDestinazione.gameObject.SetActive(true);
-            type3 = confronto.GetComponent<QuestArrivoDestinazione>();
-            descrizioneQuest = type3.Descrizione;
-            ricompensaExp = type3.RicompensaExp;
-            ricompensaSoldi = type3.RicompensaSoldi;
-            areaDestinazione.transform.position = type3.AreadiArrivo.transform.position;
+            questArrivoDestinazione = confronto.GetComponent<QuestArrivoDestinazione>();
+            descrizioneQuest = questArrivoDestinazione.Descrizione;
+            ricompensaExp = questArrivoDestinazione.RicompensaExp;
+            ricompensaSoldi = questArrivoDestinazione.RicompensaSoldi;
+            areaDestinazione.transform.position = questArrivoDestinazione.AreadiArrivo.transform.position;
         }
 
     }
@@ -80,9 +80,9 @@ public class QuestInCorso : MonoBehaviour
     private void ResettaQuestInCorso()
     {
         questInProgress = 0;
-        type1 = null;
-        type2 = null;
-        type3 = null;
+        questParlaATizio = null;
+        questUccidiN = null;
+        questArrivoDestinazione = null;
         descrizioneQuest = null;
         RicompensaExp = 0;
         RicompensaSoldi = 0;

@@ -34,12 +34,12 @@ public class QuestManager : MonoBehaviour
     /// <summary>
     /// Imposta la quest in corso e attiva quella GameObject per il codice di "ImpostaQuestInCorso"
     /// </summary>
-    /// <param name="a"></param>
-    public void SettaQuestInCorso(short a)
+    /// <param name="indice"></param>
+    public void SettaQuestInCorso(short indice)
     {
         inQuest = true;
-        Questcorso.ImpostaQuestInCorso(a, dettagliQuest[a]);
-        i = a;
+        Questcorso.ImpostaQuestInCorso(indice, dettagliQuest[indice]);
+        i = indice;
     }
 
     /// <summary>
