@@ -181,7 +181,6 @@ public class EquipSystem : MonoBehaviour
 
     public void RiduzioneMunizioni(byte munizioniScalare)
     {
-        int indice = munizioniScalare;
-        munizioniInventario[indice] -= 1;
+        munizioniInventario[munizioniScalare] -= 1;
     }
 }

@@ -152,7 +152,7 @@ public class LockOn : MonoBehaviour
         if (guarda)
         {
             scriptOrbitaCamera.enabled = false;
-            Camera.main.transform.position = new Vector3(cameraPoint.transform.position.x, cameraPoint.transform.position.y, cameraPoint.transform.position.z);
+            Camera.main.transform.position = cameraPoint.transform.position;
 
             RotazioneSprite();
 
@@ -227,7 +227,7 @@ public class LockOn : MonoBehaviour
 
     void RotazioneSprite()
     {
-        graphicTarget.transform.position = new Vector3(listaNemiciArea[i].transform.position.x, listaNemiciArea[i].transform.position.y, listaNemiciArea[i].transform.position.z);
+        graphicTarget.transform.position = listaNemiciArea[i].transform.position;
         spriteLookAt = giocatore.position - graphicTarget.position;
 
         Quaternion spriteRot = Quaternion.LookRotation(spriteLookAt);

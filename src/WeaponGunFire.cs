@@ -408,7 +408,7 @@ public class WeaponGunFire : MonoBehaviour
 
         inventProvv.RiduzioneMunizioni(tipoMunizioniUsate);
 
-        munizioni.text = (inventProvv.munizioniInventario[tipoMunizioniUsate]).ToString();
+        munizioni.text = inventProvv.munizioniInventario[tipoMunizioniUsate].ToString();
     }
 
         void VerificaRayCast(Ray raggio, RaycastHit colpito, float distaMax)
